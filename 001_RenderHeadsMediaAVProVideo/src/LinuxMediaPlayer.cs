@@ -17,6 +17,12 @@ namespace RenderHeads.Media.AVProVideo
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 		public delegate void VideoDataReceived(int mediaPlayerIndex, int dataLength, IntPtr data);
 
+		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		public delegate void LogReceived(string data);
+
+		private static readonly VideoDataReceived _videoDataReceived = OnVideoDataReceived;
+		private static readonly LogReceived _logReceived = OnLogReceived;
+
 		
 		private IntPtr _videoPtr = IntPtr.Zero;
 		private Texture2D _rawTexture2D;
@@ -38,11 +44,12 @@ namespace RenderHeads.Media.AVProVideo
 
 		private void SubscribeToVideoEvents()
 		{
-			VLCPlayerProvider.SetVideoReceivedEvent(Marshal.GetFunctionPointerForDelegate(new VideoDataReceived(OnVideoDataReceived)));
+			VLCPlayerProvider.SetVideoReceivedEvent(Marshal.GetFunctionPointerForDelegate(_videoDataReceived));
+			VLCPlayerProvider.SetLogReceivedEvent(Marshal.GetFunctionPointerForDelegate(_logReceived));
 		}
 		
 
-		[MonoPInvokeCallback(typeof(VideoDataReceived))]
+		[MonoPInvokeCallback(typeof(LogReceived))]
 		static void OnLogReceived(string data)
 		{
 			Debug.Log(data);

@@ -1,0 +1,9 @@
+namespace RenderHeads.Media.AVProVideo
+{
+	/// <summary>
+	/// Hints about the media given when it is opened.
+	/// </summary>
+	public struct MediaHints
+	{
+	}
+}

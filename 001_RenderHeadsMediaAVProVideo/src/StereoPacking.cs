@@ -1,0 +1,7 @@
+namespace RenderHeads.Media.AVProVideo
+{
+	public enum StereoPacking
+	{
+		None
+	}
+}

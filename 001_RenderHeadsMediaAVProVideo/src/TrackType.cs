@@ -1,0 +1,9 @@
+namespace RenderHeads.Media.AVProVideo
+{
+	public enum TrackType
+	{
+		Video,
+		Audio,
+		Text
+	}
+}

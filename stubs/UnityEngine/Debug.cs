@@ -1,0 +1,11 @@
+// Stand-in for the engine's Debug: the log is standard output.
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			System.Console.WriteLine(message);
+		}
+	}
+}

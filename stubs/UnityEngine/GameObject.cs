@@ -1,0 +1,15 @@
+// Stand-in for the engine's GameObject: it only makes components.
+namespace UnityEngine
+{
+	public class GameObject : Object
+	{
+		public GameObject(string name)
+		{
+		}
+
+		public T AddComponent<T>() where T : Component, new()
+		{
+			return new T();
+		}
+	}
+}
