@@ -55,7 +55,7 @@ public class UnityMediaPlayerTests
 	public void FinishedBufferingAndMetadataFollowTheVideoPlayer()
 	{
 		Assert.True(_player.IsBuffering());
-		Assert.True(_player.IsFinished());
+		Assert.False(_player.IsFinished());
 
 		var texture = new Texture2D(4, 2, TextureFormat.RGB24, false, true);
 		VideoPlayer.frameCount = 10;

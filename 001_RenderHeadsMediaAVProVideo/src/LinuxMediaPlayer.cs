@@ -27,6 +27,7 @@ namespace RenderHeads.Media.AVProVideo
 		private IntPtr _videoPtr = IntPtr.Zero;
 		private Texture2D _rawTexture2D;
 		private bool _notUsedFrame;
+		private readonly object _frameLock = new object();
 		
 		private int _videoDataSize;
 
@@ -36,7 +37,8 @@ namespace RenderHeads.Media.AVProVideo
 
 		public LinuxMediaPlayer()
 		{
-			_instances.Add(this);
+			lock (_instances)
+				_instances.Add(this);
 			
 			_playerIndex = VLCPlayerProvider.CreatePlayer();
 			SubscribeToVideoEvents();
@@ -62,9 +64,10 @@ namespace RenderHeads.Media.AVProVideo
 			if (_instances == null)
 				return;
 			
-			foreach (var instance in _instances)
-				if (instance._playerIndex == mediaPlayerIndex)
-					instance.OnVideoDataReceived(dataLength, data);
+			lock (_instances)
+				foreach (var instance in _instances)
+					if (instance._playerIndex == mediaPlayerIndex)
+						instance.OnVideoDataReceived(dataLength, data);
 		}
 
 		private void OnVideoDataReceived(int dataLength, IntPtr data)
@@ -72,9 +75,12 @@ namespace RenderHeads.Media.AVProVideo
 			if(!_rawTexture2D)
 				return;
 
-			_videoDataSize = dataLength;
-			_videoPtr = data;
-			_notUsedFrame = true;
+			lock (_frameLock)
+			{
+				_videoDataSize = dataLength;
+				_videoPtr = data;
+				_notUsedFrame = true;
+			}
 		}
 
 		#region Track Management
@@ -124,9 +130,9 @@ namespace RenderHeads.Media.AVProVideo
 		}
 		public override void CloseMedia()
 		{
+			VLCPlayerProvider.CloseMedia(_playerIndex);
 			_videoDataSize = 0;
 			_videoPtr = IntPtr.Zero;
-			VLCPlayerProvider.CloseMedia(_playerIndex);
 			Texture2D.Destroy(_rawTexture2D);
 		}
 		public override void SetLooping(bool looping)
@@ -249,18 +255,20 @@ namespace RenderHeads.Media.AVProVideo
 		}
 		public override void Render()
 		{
-			if (_rawTexture2D && _videoPtr != IntPtr.Zero
-				  && _videoDataSize != 0 && _notUsedFrame)
-			{
-				_rawTexture2D.LoadRawTextureData(_videoPtr, _videoDataSize);
-				_rawTexture2D.Apply();
-				_notUsedFrame = false;
-			}
+			lock (_frameLock)
+				if (_rawTexture2D && _videoPtr != IntPtr.Zero
+					  && _videoDataSize != 0 && _notUsedFrame)
+				{
+					_rawTexture2D.LoadRawTextureData(_videoPtr, _videoDataSize);
+					_rawTexture2D.Apply();
+					_notUsedFrame = false;
+				}
 		}
 		public override void Dispose()
 		{
 			VLCPlayerProvider.DestroyPlayer(_playerIndex);
-			_instances.Remove(this);
+			lock (_instances)
+				_instances.Remove(this);
 			
 			if (_instances.Count == 0)
 				VLCPlayerProvider.SetVideoReceivedEvent(IntPtr.Zero);

@@ -67,10 +67,8 @@ namespace RenderHeads.Media.AVProVideo
 		
 		public override bool IsFinished()
 		{
-			// frameCount is unsigned, so frameCount - 1 with zero frames wraps to the maximum
-			// ulong, which casts to long -1; any frame value, including -1 before the first frame,
-			// then counts as finished.
-			return (_videoPlayer.frame >= (long)(_videoPlayer.frameCount - 1));
+			// frameCount is zero until the clip is prepared, and a clip with no frames has not finished.
+			return _videoPlayer.frameCount > 0 && (_videoPlayer.frame >= (long)(_videoPlayer.frameCount - 1));
 		}
 		
 		public override bool IsBuffering()
@@ -201,7 +199,7 @@ namespace RenderHeads.Media.AVProVideo
 		
 		public override void Dispose()
 		{
-			UnityEngine.Object.Destroy(_videoPlayer);
+			UnityEngine.Object.Destroy(_videoPlayer.gameObject);
 		}
 		#region Track Management
 		internal override bool InternalIsChangedTracks(TrackType trackType)

@@ -3,5 +3,6 @@ namespace UnityEngine
 {
 	public class Component : Object
 	{
+		public GameObject gameObject { get; internal set; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's GameObject: it only makes components.
+// Stand-in for the engine's GameObject: it only makes components, which go with it when it is destroyed.
 namespace UnityEngine
 {
 	public class GameObject : Object
@@ -9,7 +9,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			return new T();
+			return new T { gameObject = this };
 		}
 	}
 }

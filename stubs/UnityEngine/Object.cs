@@ -1,4 +1,4 @@
-// Stand-in for the engine's Object: false as a bool once destroyed, as in the engine.
+// Stand-in for the engine's Object: false as a bool once it or its GameObject is destroyed, as in the engine.
 namespace UnityEngine
 {
 	public class Object
@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object obj)
 		{
-			return obj != null && !obj._destroyed;
+			return obj != null && !obj._destroyed && (!(obj is Component component) || component.gameObject);
 		}
 	}
 }
