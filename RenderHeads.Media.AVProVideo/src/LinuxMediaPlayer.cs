@@ -125,8 +125,7 @@ namespace RenderHeads.Media.AVProVideo
 		}
 		public override bool OpenMedia(string path, long offset, string customHttpHeaders, MediaHints mediaHints, int forceFileFormat = (int)FileFormat.UNKNOWN, bool startWithHighestBitrate = false)
 		{
-			var isSucceed = VLCPlayerProvider.OpenMedia(_playerIndex, path);
-			return isSucceed;
+			return VLCPlayerProvider.OpenMedia(_playerIndex, path);
 		}
 		public override void CloseMedia()
 		{

@@ -87,7 +87,7 @@ namespace RenderHeads.Media.AVProVideo
 		public override int GetTextureFrameCount()
 		{
 			// frameCount is a ulong; counts above int.MaxValue do not fit in the int result.
-			return (int)(_videoPlayer.frameCount);
+			return (int)_videoPlayer.frameCount;
 		}
 		public override bool RequiresVerticalFlip()
 		{
@@ -219,25 +219,19 @@ namespace RenderHeads.Media.AVProVideo
 
 		internal override TrackBase InternalGetTrackInfo(TrackType trackType, int trackIndex, ref bool isActiveTrack)
 		{
-			TrackBase trackBase;
 			switch (trackType)
 			{
 				case TrackType.Video:
-					trackBase = new VideoTrack(0, _videoPlayer.url, "eu", true);
-					break;
+					return new VideoTrack(0, _videoPlayer.url, "eu", true);
 				case TrackType.Audio:
-					trackBase = new AudioTrack(0, _videoPlayer.url, "en", true);
-					break;
+					return new AudioTrack(0, _videoPlayer.url, "en", true);
 				case TrackType.Text:
-					trackBase = new TextTrack(0, _videoPlayer.url, "eu", true);
-					break;
+					return new TextTrack(0, _videoPlayer.url, "eu", true);
 				default:
 					// Only the video, audio and text track types are handled; any other value
 					// throws.
 					throw new ArgumentOutOfRangeException(nameof(trackType), trackType, null);
 			}
-
-			return trackBase;
 		}
 		
 		#endregion
